@@ -1,0 +1,167 @@
+using System;
+using System.Configuration;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading.Tasks;
+using System.IO;
+using Crawler;
+using System.Security.Cryptography;
+using System.Threading;
+using IO = System.IO;
+using org.apache.tika.parser;
+using org.apache.tika.metadata;
+using org.apache.tika.sax;
+using org.xml.sax;
+namespace Crawler
+{
+    public class Accesspath
+    {
+        public static bool search = false;
+        public static bool parser = false;
+        public static int parserbool = 0;
+        public static int postbool = 0;
+        static List<string> skipfile;
+        /// <summary>
+        /// Starts the folder walk, a set number of post and parser workers, and one status watcher,
+        /// then waits for a key.
+        /// </summary>
+        static void Main(string[] args)
+        {
+            string filepath = ConfigurationManager.AppSettings["PowerboxPath"];
+            //Parser執行緒數量
+            int parserThreadnum = Convert.ToInt32(ConfigurationManager.AppSettings["ParserThreadnum"]);
+            //Post執行緒數量
+            int postThreadnum = Convert.ToInt32(ConfigurationManager.AppSettings["PostThreadnum"]);
+            Stopwatch time = new Stopwatch();
+
+            //將建置檔要跳過的檔案存成字串陣列
+            skipfile = ConfigurationManager.AppSettings["SkipFile"].Split(';').ToList();
+            TimeSpan pathtime = new TimeSpan();
+            TimeSpan metaDatatime = new TimeSpan();
+            time.Start();
+            // When the walk ends, search is set to true and the path time is saved.
+            var task = new Task[]
+            {
+                //Task task是  路徑搜尋工作,完成路徑搜尋後告知
+                Task.Factory.StartNew(()=>DirSearch(filepath)).ContinueWith(x =>
+                 {
+                     pathtime = time.Elapsed;
+                     Console.WriteLine("======路徑結束======");
+                     search = true;
+                 })
+            };
+            //執行緒列表   開啟兩種執行緒
+            //第一種是 開啟可調整的ParserThread
+            //第二種是 開啟可調整的PostThread,跟 PostStatus執行緒
+            System.Action[] actions = new System.Action[postThreadnum + parserThreadnum + 1];
+            int increase = 0;
+            for (int i = 0; i < postThreadnum; i++)
+            {
+                actions[increase] = test2.PostData;
+                increase++;
+            }
+            // x starts at 3 and grows by 5 per thread, so the sleeps are 3, 8, 13 ms and so on.
+            for (int y = 0,x=3; y < parserThreadnum; y++,x=x+5)
+            {
+                actions[increase] = new System.Action( () =>
+                {
+                    test.Get();
+                    Thread.Sleep(x);
+                    // Counts parser threads that have finished; the watcher treats the first one
+                    // as the end of parsing.
+                    Interlocked.Increment(ref parserbool);
+                });
+                increase++;
+            }
+            actions[actions.Length - 1]= new System.Action(() =>
+                {
+                    while (true)
+                    {
+                        // Checks once a second; the loop ends only when every post thread has
+                        // finished.
+                        System.Threading.Thread.Sleep(1000);
+                        //當parser=true時代表GET 結束
+                        if (parserbool > 0 && !parser)
+                        {
+                            metaDatatime = time.Elapsed;
+                            System.Console.WriteLine("======MetaData Parser 結束======");
+                            parser = true;
+                        }
+                       
+                        // Each post thread adds one to postbool just before it returns, so this
+                        // equals postThreadnum only after all have stopped.
+                        if (postbool == postThreadnum)
+                        {
+                            time.Stop();
+                            System.Console.WriteLine(pathtime + ", PATHTIME ");
+                            System.Console.WriteLine(metaDatatime + ", METADATATIME ");
+                            System.Console.WriteLine(time.Elapsed + ", POST TIME ");
+                            break;
+                        }
+                    }
+                });
+
+            // Blocks until every action returns, including the watcher.
+            Parallel.Invoke(actions);
+            Console.ReadLine();
+        }
+
+        /// <summary>
+        /// Pushes each file that is not hidden and not skipped, then walks each non-hidden
+        /// subfolder the same way.
+        /// </summary>
+        public static void DirSearch(object str)
+        {
+            
+            string path = Convert.ToString(str);
+
+            try
+            {
+                // Files in one folder are checked in parallel; any exception stops that folder's
+                // files but its subfolders are still walked.
+                Parallel.ForEach(System.IO.Directory.GetFiles(path), (f, loopstatus) =>
+                {
+                    FileInfo fileinfos = new FileInfo(f);
+
+                    // Extensions from GetExtension include the leading dot, so SkipFile entries
+                    // have to match that form, e.g. ".tmp".
+                    if (skipfile.Contains(System.IO.Path.GetExtension(f)))
+                    {
+                        Console.WriteLine("PASS:" + f);
+                    }
+                    else if (fileinfos.Attributes.ToString().IndexOf("Hidden") == -1)
+                    {
+                        SHA1 enc = new SHA1CryptoServiceProvider();
+
+                        using (var stream = IO.File.OpenRead(f))
+                        {
+                            // The hash is computed but never used, so each file is read in full
+                            // once more.
+                            string hash1 = Convert.ToBase64String(enc.ComputeHash(stream));
+                        }
+                        test.files.Push(f);
+                    }
+                });
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+            }
+
+
+            // The recursion has no depth limit and a failure to list subfolders here is not
+            // caught.
+            foreach (string d in Directory.GetDirectories(path))
+            {
+                FileInfo fileinfo = new FileInfo(d);
+                if (fileinfo.Attributes.ToString().IndexOf("Hidden") == -1)
+                {
+                    DirSearch(d);
+                }
+               
+            }
+
+        }
+    }
+}

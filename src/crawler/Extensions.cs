@@ -1,0 +1,9 @@
+namespace crawler
+{
+    /// <summary>
+    /// Has no members and holds no state.
+    /// </summary>
+    class Extensions
+    {
+    }
+}

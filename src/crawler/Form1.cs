@@ -1,0 +1,325 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using System.Net;
+using HtmlAgilityPack;
+using System.Threading;
+using System.ComponentModel;
+
+namespace crawler
+{
+    public partial class Form1 : Form
+    {
+        /// <summary>
+        /// Generator liczb pseudolosowych.
+        /// </summary>
+        public static Random random = new Random();
+
+        /// <summary>
+        /// Ilość wątków.
+        /// </summary>
+        public static int threadsCount = 10;
+
+        /// <summary>
+        /// Handles synchronizujące wątki.
+        /// </summary>
+        public static List<EventWaitHandle> ewh = new List<EventWaitHandle>();
+        
+        /// <summary>
+        /// Ilość linków przechowywanych w kolejce.
+        /// </summary>
+        public static int frontierSize = 100;
+
+        /// <summary>
+        /// Frontier.
+        /// </summary>
+        public static Queue<String> frontier = new Queue<string>(frontierSize);
+
+        /// <summary>
+        /// Tablica odwiedzonych stron.
+        /// </summary>
+        public static BindingList<String> visited = new BindingList<string>();
+
+        public Form1()
+        {
+            InitializeComponent();
+            // Stop indexes ewh, which stays empty until a crawl starts.
+            stopButton.Enabled = false;
+        }
+
+        private void crawlButton_Click(object sender, EventArgs e)
+        {
+            string uri = pageUri.Text;
+            if (uri != String.Empty)
+            {
+                // Text that is not an absolute URI makes this constructor throw.
+                Uri page = new Uri(uri);
+                Page p = new Page();
+                p.Uri = page;
+                // Stored in Uri string form so later duplicate checks match the seed.
+                Form1.frontier.Enqueue(p.Uri.ToString());
+                startThreads();
+            }
+        }
+
+        private void startThreads()
+        {
+            crawlButton.Enabled = false;
+            stopButton.Enabled = true;
+            for (int i = 0; i < Form1.threadsCount; ++i)
+            {
+                // The handle is added before the work item is queued, so ewh[i] exists when crawl
+                // reads it.
+                EventWaitHandle ewhHandle = new ManualResetEvent(false);
+                Form1.ewh.Add(ewhHandle);
+
+                lock (threadsGrid)
+                {
+                    // Invoke from the UI thread runs synchronously, so the lambda logs i before
+                    // the loop advances it.
+                    threadsGrid.Invoke((Action)(() =>
+                    {
+                        string[] row = { "Operacja", string.Format("Uruchomiono {0} wątek.", i) };
+                        threadsGrid.Rows.Add(row);
+                        threadsGrid.Update();
+                    }
+                    ));
+                }
+        
+                ThreadPool.QueueUserWorkItem(crawl, i);
+            }
+        }
+
+        private void stopButton_Click(object sender, EventArgs e)
+        {
+            crawlButton.Enabled = true;
+            stopButton.Enabled = false;
+            for (int i = 0; i < Form1.threadsCount; ++i)
+            {
+                EventWaitHandle ewhHandle = Form1.ewh[i];
+                ewhHandle.Close();
+
+                lock (threadsGrid)
+                {
+                    threadsGrid.Invoke((Action)(() =>
+                    {
+                        string[] row = { "Wątek", string.Format("Zatrzymano {0} wątek.", i) };
+                        threadsGrid.Rows.Add(row);
+                        threadsGrid.Update();
+                    }
+                    ));
+                }
+            }
+        }
+
+        private void resetButton_Click(object sender, EventArgs e)
+        {
+            crawlButton.Enabled = true;
+            stopButton.Enabled = false;
+            for (int i = 0; i < Form1.threadsCount; ++i)
+            {
+                EventWaitHandle ewhHandle = Form1.ewh[i];
+                ewhHandle.Reset();
+
+                lock (threadsGrid)
+                {
+                    threadsGrid.Invoke((Action)(() =>
+                    {
+                        string[] row = { "Wątek", string.Format("Zresetowano {0} wątek.", i) };
+                        threadsGrid.Rows.Add(row);
+                        threadsGrid.Update();
+                    }
+                    ));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Wykonuje proces crawlowania.
+        /// </summary>
+        private void crawl(Object o = null)
+        {
+            // The state is the boxed loop index from startThreads, selecting this thread's handle
+            // in ewh.
+            int i = (int)o;
+
+            if(Form1.ewh.Count < i)
+            {
+                throw new Exception();
+            }
+
+            String threadId = Thread.CurrentThread.ManagedThreadId.ToString();
+
+            while (Form1.frontier.Count > 0)
+            {
+                lock (Form1.frontier)
+                {
+                    // Another thread may empty the queue between the unlocked Count check above
+                    // and taking the lock, so the count is tested again here before Dequeue.
+                    if (Form1.frontier.Count == 0)
+                    {
+                        break;
+                    }
+
+                    // Fetching and link parsing run while holding the frontier lock, so the
+                    // Contains checks and Enqueue below see the queue unchanged by other threads.
+                    String currentPage = Form1.frontier.Dequeue();
+                    HttpWebRequest request = WebRequest.Create(currentPage) as HttpWebRequest;
+                    request.UserAgent = "Mozilla/5.0 (Windows; U; Windows NT 6.1; en-US; rv:1.9.1.5) Gecko/20091102 Firefox/3.5.5";
+                    // Timeout is in milliseconds, so a page slower than one second throws and is
+                    // handled by the catch below; it was already dequeued, so it is not retried.
+                    request.Timeout = 1000;
+
+                    lock (requestsGrid)
+                    {
+                        if (requestsGrid.InvokeRequired)
+                            requestsGrid.Invoke((Action)(() =>
+                            {
+                                string[] row = { "Wysłanie zapytania", currentPage, request.UserAgent };
+                                requestsGrid.Rows.Add(row);
+                                visitedGrid.Update();
+                            }
+                            ));
+                    }
+
+                    try
+                    {
+                        HttpWebResponse response = request.GetResponse() as HttpWebResponse;
+
+                        // Only HTML responses are recorded as visited and parsed for links; other
+                        // content types are dropped after the request.
+                        if (response.ContentType.StartsWith("text/html", StringComparison.InvariantCultureIgnoreCase))
+                        {
+                            lock (Form1.visited)
+                            {
+                                Form1.visited.Add(currentPage);
+                            }
+
+                            HtmlAgilityPack.HtmlDocument doc = new HtmlAgilityPack.HtmlDocument();
+                            doc.Load(response.GetResponseStream());
+                            HtmlNodeCollection metaNodes = doc.DocumentNode.SelectNodes("//meta");
+                            HtmlNodeCollection nodes = doc.DocumentNode.SelectNodes("//a[@href]");
+
+                            foreach (HtmlNode node in nodes)
+                            {
+                                HtmlAttribute att = node.Attributes["href"];
+                                if (att == null)
+                                {
+                                    continue;
+                                }
+
+                                string url = att.Value;
+
+                                if (url.StartsWith("javascript", StringComparison.InvariantCultureIgnoreCase))
+                                {
+                                    continue;
+                                }
+
+                                Uri uri = new Uri(url, UriKind.RelativeOrAbsolute);
+                                if (!uri.IsAbsoluteUri)
+                                {
+                                    Uri baseUri = new Uri(currentPage);
+                                    uri = new Uri(baseUri, uri);
+                                }
+
+                                // Checked after resolving, so mailto:, ftp: and similar links
+                                // never reach the frontier.
+                                if (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps)
+                                {
+                                    continue;
+                                }
+                                
+                                Page p = new Page();
+                                p.Uri = uri;
+
+                                // Duplicates are detected by the Uri's string form, the same form
+                                // the seed was stored in.
+                                bool inFrontier = Form1.frontier.Contains(p.Uri.ToString());
+                                bool inVisited = Form1.visited.Contains(p.Uri.ToString());
+
+                                if (!inFrontier && !inVisited)
+                                {
+                                    Form1.frontier.Enqueue(p.Uri.ToString());
+                                }
+                            }
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+
+                    }
+                }
+
+                // After each page the visited, frontier and totals grids are rebuilt from scratch
+                // on the UI thread.
+                lock (visitedGrid)
+                {
+                    if (visitedGrid.InvokeRequired)
+                        visitedGrid.Invoke((Action)(() =>
+                        {
+                            visitedGrid.Rows.Clear();
+
+                            foreach (string v in Form1.visited)
+                            {
+                                string[] row = { "", v };
+                                visitedGrid.Rows.Add(row);
+                            }
+
+                            visitedGrid.Update();
+                        }
+                        ));
+                }
+
+                lock (frontierGrid)
+                {
+                    if (frontierGrid.InvokeRequired)
+                        frontierGrid.Invoke((Action)(() =>
+                        {
+                            frontierGrid.Rows.Clear();
+
+                            foreach (string f in Form1.frontier)
+                            {
+                                string[] row = { "", f };
+                                frontierGrid.Rows.Add(row);
+                            }
+
+                            frontierGrid.Update();
+                        }
+                        ));
+                }
+
+                lock (resultsGrid)
+                {
+                    if (resultsGrid.InvokeRequired)
+                        resultsGrid.Invoke((Action)(() =>
+                        {
+                            resultsGrid.Rows.Clear();
+
+                            // These locals hide the static fields of the same name, so the counts
+                            // are read through Form1.
+                            string[] visited = { "Ilość odwiedzonych", Form1.visited.Count.ToString() };
+                            string[] frontier = { "Rozmiar frontier'u", Form1.frontier.Count.ToString() };
+
+                            resultsGrid.Rows.Add(visited);
+                            resultsGrid.Rows.Add(frontier);
+                            resultsGrid.Update();
+                        }
+                        ));
+                }
+
+                // Signals this thread's handle after each page; Set on a handle closed by Stop
+                // throws, which the catch absorbs.
+                try
+                {
+                    EventWaitHandle ewhHandle = Form1.ewh[i];
+                    ewhHandle.Set();
+                }
+                catch (Exception ex)
+                {
+
+                }
+            }
+        }
+    }
+}
