@@ -46,6 +46,12 @@ namespace crawler
             InitializeComponent();
             // Stop indexes ewh, which stays empty until a crawl starts.
             stopButton.Enabled = false;
+            // Mono answers InvokeRequired false for a control with no handle, so the grids on tabs
+            // never shown get theirs now.
+            foreach (Control grid in new Control[] { requestsGrid, resultsGrid, frontierGrid, visitedGrid })
+            {
+                IntPtr handle = grid.Handle;
+            }
         }
 
         private void crawlButton_Click(object sender, EventArgs e)
@@ -185,8 +191,8 @@ namespace crawler
 
                     try
                     {
-                        HttpWebResponse response = request.GetResponse() as HttpWebResponse;
-
+                        // The response is closed once read, freeing the host's connection.
+                        using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
                         // Only HTML responses are recorded as visited and parsed for links; other
                         // content types are dropped after the request.
                         if (response.ContentType.StartsWith("text/html", StringComparison.InvariantCultureIgnoreCase))
