@@ -66,7 +66,7 @@ namespace Crawler
             {
                 actions[increase] = new System.Action( () =>
                 {
-                    test.Get();
+                    GetMetadata.Instance.Get(Thread.CurrentThread.ManagedThreadId);
                     Thread.Sleep(x);
                     // Counts parser threads that have finished; the watcher treats the first one
                     // as the end of parsing.
@@ -140,7 +140,7 @@ namespace Crawler
                             // once more.
                             string hash1 = Convert.ToBase64String(enc.ComputeHash(stream));
                         }
-                        test.files.Push(f);
+                        GetMetadata.files.Push(f);
                     }
                 });
             }

@@ -8,6 +8,7 @@ using System.IO;
 using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using IO = System.IO;
 using System.Configuration;
 using Dotnet = System.String;
@@ -28,6 +29,10 @@ namespace Crawler
         /// concurrent Push and Pop share no lock here.
         /// </summary>
         public static Stack<string> files = new Stack<string>();
+        /// <summary>
+        /// The one instance that every parser thread runs.
+        /// </summary>
+        public static readonly GetMetadata Instance = new GetMetadata();
         private GetMetadata()
         {
             httpClient = new HttpClient();
@@ -42,6 +47,7 @@ namespace Crawler
             Stopwatch sw = new Stopwatch();
             sw.Start();
             Console.WriteLine("Wait for file path 3 second ..");
+            Thread.Sleep(3000);
             while (true)
             {
 
@@ -78,6 +84,7 @@ namespace Crawler
                 catch (Exception e)
                 {
                     System.Console.WriteLine(file + ": parser error!!!" + e);
+                    RecordError.Record(file, e, RecordError.Status.ParserError);
                     // A file that fails to parse is skipped and never posted.
                     continue;
                 }
@@ -107,7 +114,8 @@ namespace Crawler
                         postData.Add("content", aa);
                 }
               
-                PostData(file,postData);
+                // The post threads send the record.
+                test2.postDatas.Push(postData);
             }
 
             Console.WriteLine(threadname.ToString() + ",TOTAL TIME :" + sw.Elapsed.ToString());

@@ -1,0 +1,125 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Xml.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace crawler.Tests
+{
+    /// <summary>
+    /// Runs the built folder indexer as its user does, in a folder of its own, with its shipped settings but for the
+    /// folder to index and the Solr address.
+    /// </summary>
+    public class FolderIndexerTests : IDisposable
+    {
+        static readonly string bin = AppDomain.CurrentDomain.BaseDirectory;
+        readonly string work = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+        readonly string box;
+
+        public FolderIndexerTests()
+        {
+            box = Directory.CreateDirectory(Path.Combine(work, "box")).FullName;
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(work, true);
+        }
+
+        internal static Process Start(string exe, string arguments, string folder)
+        {
+            var start = new ProcessStartInfo("mono", "\"" + exe + "\" " + arguments)
+            {
+                WorkingDirectory = folder,
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+            };
+            Process process = Process.Start(start);
+            process.StandardInput.Close();
+            return process;
+        }
+
+        string Write(string name, string text)
+        {
+            string path = Path.Combine(box, name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        Process StartIndexer(string solrConnection)
+        {
+            foreach (string file in Directory.GetFiles(bin))
+            {
+                File.Copy(file, Path.Combine(work, Path.GetFileName(file)));
+            }
+            XDocument config = XDocument.Load(Path.Combine(bin, "Accesspath.exe.config"));
+            config.Descendants("add").Single(a => (string)a.Attribute("key") == "PowerboxPath").SetAttributeValue("value", box);
+            config.Descendants("add").Single(a => (string)a.Attribute("key") == "SolrConnection").SetAttributeValue("value", solrConnection);
+            config.Save(Path.Combine(work, "Accesspath.exe.config"));
+            return Start(Path.Combine(work, "Accesspath.exe"), "", work);
+        }
+
+        static string Finish(Process process)
+        {
+            Task<string> printed = process.StandardOutput.ReadToEndAsync();
+            Assert.True(process.WaitForExit(60000));
+            return printed.Result;
+        }
+
+        [Fact]
+        public void IndexingPostsARecordForEachParsedFile()
+        {
+            string text = Write("a.txt", "hello world\n  again");
+            string page = Write("b.html", "<html><head><title>Greeting</title></head><body><p>Hi there</p></body></html>");
+            string skipped = Write("c.tmp", "skipped");
+            Write(".hidden", "hidden");
+            string inner = Write(Path.Combine("sub", "d.txt"), "inner file");
+            string solr = "http://127.0.0.1:" + new Random(Guid.NewGuid().GetHashCode()).Next(20000, 40000) + "/solr/";
+            Process server = Start(Path.Combine(bin, "Solr.exe"), solr + " docs.jsonl", work);
+            try
+            {
+                Assert.StartsWith("Listening", server.StandardOutput.ReadLine());
+                string printed = Finish(StartIndexer(solr + "update/json/docs"));
+
+                Assert.Contains("PASS:" + skipped, printed);
+                Assert.Contains("PATHTIME", printed);
+                Assert.Contains("METADATATIME", printed);
+                Assert.Contains("POST TIME", printed);
+                var records = File.ReadAllLines(Path.Combine(work, "docs.jsonl")).Select(JObject.Parse).ToDictionary(r => (string)r["id"]);
+                Assert.Equal(new[] { text, page, inner }.OrderBy(p => p), records.Keys.OrderBy(p => p));
+                Assert.Equal("text/plain", (string)records[text]["Content-Type"]);
+                Assert.Equal("helloworldagain", (string)records[text]["content"]);
+                Assert.Equal("text/html", (string)records[page]["Content-Type"]);
+                Assert.Equal("Greeting", (string)records[page]["title"]);
+                Assert.Equal("Hithere", (string)records[page]["content"]);
+            }
+            finally
+            {
+                server.Kill();
+            }
+        }
+
+        [Fact]
+        public void ParseAndPostFailuresAreRecorded()
+        {
+            string kept = Write("kept.txt", "kept");
+            string gone = Write("gone.txt", "gone");
+            Process indexer = StartIndexer("solr/update");
+            // The walk ends, printing a line of = signs, while the parser threads still wait their three seconds.
+            while (!indexer.StandardOutput.ReadLine().StartsWith("======"))
+            {
+            }
+            File.Delete(gone);
+            Finish(indexer);
+
+            string[] errors = File.ReadAllLines(Path.Combine(work, "test.txt"));
+            Assert.Contains(errors, e => e.StartsWith("ParserError," + gone + ":System.IO.FileNotFoundException"));
+            Assert.Contains(errors, e => e.StartsWith("PostError," + kept + ":"));
+        }
+    }
+}
