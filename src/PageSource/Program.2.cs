@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using OpenQA.Selenium;
 using OpenQA.Selenium.Chrome;
@@ -11,13 +12,13 @@ namespace Crawler
             // Only the first argument is read; running with no arguments throws
             // IndexOutOfRangeException before any browser is started.
             string url = args[0];
-            var driver = new ChromeDriver(@"C:\Users\jdoe\Desktop\chromedriver_win32_2");
-            driver.Manage().Timeouts().ImplicitlyWait(TimeSpan.FromSeconds(30));
+            var driver = new ChromeDriver(ConfigurationManager.AppSettings["ChromeDriverFolder"]);
+            driver.Manage().Timeouts().ImplicitWait = TimeSpan.FromSeconds(30);
             driver.Navigate().GoToUrl(url);
             string source = driver.PageSource;
             // Overwrites the same file on every run, so only the most recently fetched page is
             // kept.
-            File.WriteAllText(@"C:\wamp\www\source.html", source);
+            File.WriteAllText(ConfigurationManager.AppSettings["SourceFile"], source);
             driver.Quit();
             Environment.Exit(0);
         }

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading.Tasks;
 using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -15,7 +14,6 @@ namespace crawler.Tests
     /// </summary>
     public class FolderIndexerTests : IDisposable
     {
-        static readonly string bin = AppDomain.CurrentDomain.BaseDirectory;
         readonly string work = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
         readonly string box;
 
@@ -29,20 +27,6 @@ namespace crawler.Tests
             Directory.Delete(work, true);
         }
 
-        internal static Process Start(string exe, string arguments, string folder)
-        {
-            var start = new ProcessStartInfo("mono", "\"" + exe + "\" " + arguments)
-            {
-                WorkingDirectory = folder,
-                UseShellExecute = false,
-                RedirectStandardInput = true,
-                RedirectStandardOutput = true,
-            };
-            Process process = Process.Start(start);
-            process.StandardInput.Close();
-            return process;
-        }
-
         string Write(string name, string text)
         {
             string path = Path.Combine(box, name);
@@ -53,22 +37,15 @@ namespace crawler.Tests
 
         Process StartIndexer(string solrConnection)
         {
-            foreach (string file in Directory.GetFiles(bin))
+            foreach (string file in Directory.GetFiles(Programs.bin))
             {
                 File.Copy(file, Path.Combine(work, Path.GetFileName(file)));
             }
-            XDocument config = XDocument.Load(Path.Combine(bin, "Accesspath.exe.config"));
+            XDocument config = XDocument.Load(Path.Combine(Programs.bin, "Accesspath.exe.config"));
             config.Descendants("add").Single(a => (string)a.Attribute("key") == "PowerboxPath").SetAttributeValue("value", box);
             config.Descendants("add").Single(a => (string)a.Attribute("key") == "SolrConnection").SetAttributeValue("value", solrConnection);
             config.Save(Path.Combine(work, "Accesspath.exe.config"));
-            return Start(Path.Combine(work, "Accesspath.exe"), "", work);
-        }
-
-        static string Finish(Process process)
-        {
-            Task<string> printed = process.StandardOutput.ReadToEndAsync();
-            Assert.True(process.WaitForExit(60000));
-            return printed.Result;
+            return Programs.Start(work, "mono", "Accesspath.exe");
         }
 
         [Fact]
@@ -80,11 +57,11 @@ namespace crawler.Tests
             Write(".hidden", "hidden");
             string inner = Write(Path.Combine("sub", "d.txt"), "inner file");
             string solr = "http://127.0.0.1:" + new Random(Guid.NewGuid().GetHashCode()).Next(20000, 40000) + "/solr/";
-            Process server = Start(Path.Combine(bin, "Solr.exe"), solr + " docs.jsonl", work);
+            Process server = Programs.Start(work, "mono", Path.Combine(Programs.bin, "Solr.exe") + " " + solr + " docs.jsonl");
             try
             {
                 Assert.StartsWith("Listening", server.StandardOutput.ReadLine());
-                string printed = Finish(StartIndexer(solr + "update/json/docs"));
+                string printed = Programs.Finish(StartIndexer(solr + "update/json/docs"));
 
                 Assert.Contains("PASS:" + skipped, printed);
                 Assert.Contains("PATHTIME", printed);
@@ -115,7 +92,7 @@ namespace crawler.Tests
             {
             }
             File.Delete(gone);
-            Finish(indexer);
+            Programs.Finish(indexer);
 
             string[] errors = File.ReadAllLines(Path.Combine(work, "test.txt"));
             Assert.Contains(errors, e => e.StartsWith("ParserError," + gone + ":System.IO.FileNotFoundException"));
