@@ -128,24 +128,28 @@ namespace crawler.Tests
             Assert.Equal(new[] { "4", "0" }, Rows("resultsGrid").Select(r => r[1]));
         }
 
-        [Fact]
-        public void StopLogsEachWorkerAndEnablesCrawl()
+        /// <summary>
+        /// Presses the button after a crawl, and checks that it logs one line a worker and enables Crawl.
+        /// </summary>
+        static void PressAfterCrawl(string button, string logged)
         {
             CrawlSite();
             int threads = Rows("threadsGrid").Length;
-            Click("stopButton");
-            Assert.Equal(Enumerable.Range(0, 10).Select(i => "Zatrzymano " + i + " wątek."), NewThreadLines(threads));
+            Click(button);
+            Assert.Equal(Enumerable.Range(0, 10).Select(i => logged + " " + i + " wątek."), NewThreadLines(threads));
             Assert.True(Find<Button>("crawlButton").Enabled);
+        }
+
+        [Fact]
+        public void StopLogsEachWorkerAndEnablesCrawl()
+        {
+            PressAfterCrawl("stopButton", "Zatrzymano");
         }
 
         [Fact]
         public void ResetLogsEachWorkerAndEnablesCrawl()
         {
-            CrawlSite();
-            int threads = Rows("threadsGrid").Length;
-            Click("resetButton");
-            Assert.Equal(Enumerable.Range(0, 10).Select(i => "Zresetowano " + i + " wątek."), NewThreadLines(threads));
-            Assert.True(Find<Button>("crawlButton").Enabled);
+            PressAfterCrawl("resetButton", "Zresetowano");
         }
     }
 }
