@@ -157,7 +157,10 @@ namespace org.apache.tika.parser
                     {
                         metadata.set("title", HtmlEntity.DeEntitize(title.InnerText).Trim());
                     }
-                    document.DocumentNode.Descendants().Where(n => n.Name == "script" || n.Name == "style" || n.Name == "title").ToList().ForEach(n => n.Remove());
+                    foreach (HtmlNode hidden in document.DocumentNode.Descendants().Where(n => n.Name == "script" || n.Name == "style" || n.Name == "title").ToList())
+                    {
+                        hidden.Remove();
+                    }
                     text = HtmlEntity.DeEntitize(document.DocumentNode.InnerText);
                 }
             }

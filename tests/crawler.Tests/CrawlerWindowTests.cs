@@ -1,11 +1,8 @@
 using System;
 using System.Linq;
-using System.Net;
 using System.Reflection;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using crawler;
 using Xunit;
 
 namespace crawler.Tests
@@ -20,8 +17,7 @@ namespace crawler.Tests
 
         static string ServeSite()
         {
-            int port = new Random().Next(20000, 40000);
-            string root = "http://127.0.0.1:" + port + "/";
+            string root = Programs.LocalAddress();
             var pages = new[]
             {
                 "/", "<a href=\"page2.html\">2</a> <a href=\"" + root + "page3.html\">3</a> <a href=\"mailto:a@b.example\">m</a>"
@@ -30,22 +26,11 @@ namespace crawler.Tests
                 "/page3.html", "<a href=\"page2.html\">2</a>",
                 "/page4.html", "<a href=\"page3.html\">3</a>",
             };
-            var listener = new HttpListener();
-            listener.Prefixes.Add(root);
-            listener.Start();
-            new Thread(() =>
+            Programs.Serve(root, path =>
             {
-                while (true)
-                {
-                    HttpListenerContext context = listener.GetContext();
-                    string path = context.Request.Url.AbsolutePath;
-                    int page = Array.IndexOf(pages, path);
-                    context.Response.ContentType = page < 0 ? "text/plain" : "text/html";
-                    byte[] body = Encoding.UTF8.GetBytes(page < 0 ? "not a page" : "<html><body>" + pages[page + 1] + "</body></html>");
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                    context.Response.Close();
-                }
-            }) { IsBackground = true }.Start();
+                int page = Array.IndexOf(pages, path);
+                return page < 0 ? null : "<html><body>" + pages[page + 1] + "</body></html>";
+            });
             return root;
         }
 

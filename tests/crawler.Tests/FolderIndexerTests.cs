@@ -56,7 +56,7 @@ namespace crawler.Tests
             string skipped = Write("c.tmp", "skipped");
             Write(".hidden", "hidden");
             string inner = Write(Path.Combine("sub", "d.txt"), "inner file");
-            string solr = "http://127.0.0.1:" + new Random(Guid.NewGuid().GetHashCode()).Next(20000, 40000) + "/solr/";
+            string solr = Programs.LocalAddress() + "solr/";
             Process server = Programs.Start(work, "mono", Path.Combine(Programs.bin, "Solr.exe") + " " + solr + " docs.jsonl");
             try
             {

@@ -1,9 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.Net;
-using System.Text;
-using System.Threading;
 using Xunit;
 
 namespace crawler.Tests
@@ -18,21 +14,8 @@ namespace crawler.Tests
             {
                 File.Copy(Path.Combine(Programs.bin, file), Path.Combine(work, file));
             }
-            string page = "http://127.0.0.1:" + new Random(Guid.NewGuid().GetHashCode()).Next(20000, 40000) + "/";
-            var listener = new HttpListener();
-            listener.Prefixes.Add(page);
-            listener.Start();
-            new Thread(() =>
-            {
-                while (listener.IsListening)
-                {
-                    HttpListenerContext context = listener.GetContext();
-                    byte[] body = Encoding.UTF8.GetBytes("<html><body><p id=\"out\"></p><script>document.getElementById('out').textContent = 'rendered ' + 6 * 7;</script></body></html>");
-                    context.Response.ContentType = "text/html";
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                    context.Response.Close();
-                }
-            }) { IsBackground = true }.Start();
+            string page = Programs.LocalAddress();
+            Programs.Serve(page, path => "<html><body><p id=\"out\"></p><script>document.getElementById('out').textContent = 'rendered ' + 6 * 7;</script></body></html>");
             try
             {
                 // Chromium refuses to run as root, so a root test runs the program as a normal user, as its users do.
@@ -48,7 +31,6 @@ namespace crawler.Tests
             }
             finally
             {
-                listener.Stop();
                 Directory.Delete(work, true);
             }
         }
