@@ -140,7 +140,7 @@ namespace Crawler
                             // once more.
                             string hash1 = Convert.ToBase64String(enc.ComputeHash(stream));
                         }
-                        GetMetadata.files.Push(f);
+                        lock (GetMetadata.files) GetMetadata.files.Push(f);
                     }
                 });
             }

@@ -26,7 +26,7 @@ namespace Crawler
         private readonly string solrConnection = ConfigurationManager.AppSettings["SolrConnection"];
         /// <summary>
         /// Filled by the folder walk and drained by parser threads; Stack is not synchronized, so
-        /// concurrent Push and Pop share no lock here.
+        /// each Push and Pop holds the stack's lock.
         /// </summary>
         public static Stack<string> files = new Stack<string>();
         /// <summary>
@@ -67,7 +67,7 @@ namespace Crawler
                 {
                     // Pop on an empty stack throws InvalidOperationException, which the first
                     // catch treats as the end of work.
-                    file = GetMetadata.files.Pop();
+                    lock (GetMetadata.files) file = GetMetadata.files.Pop();
 
                     java.io.File file1 = new java.io.File(file);
                     parse.parse(new java.io.BufferedInputStream(new java.io.FileInputStream(file1)), handler, metadata, context);
@@ -115,7 +115,7 @@ namespace Crawler
                 }
               
                 // The post threads send the record.
-                test2.postDatas.Push(postData);
+                lock (test2.postDatas) test2.postDatas.Push(postData);
             }
 
             Console.WriteLine(threadname.ToString() + ",TOTAL TIME :" + sw.Elapsed.ToString());

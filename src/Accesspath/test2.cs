@@ -10,7 +10,7 @@ namespace Crawler
     public class test2
     {
         /// <summary>
-        /// Shared static stack of records to post; Stack is not synchronized across threads.
+        /// Shared static stack of records to post; Stack is not synchronized, so each Push and Pop holds its lock.
         /// </summary>
         public static Stack<Dictionary<string, string>> postDatas = new Stack<Dictionary<string, string>>();
         private static readonly string SolrConnection = ConfigurationManager.AppSettings["SolrConnection"];
@@ -28,7 +28,7 @@ namespace Crawler
             { 
                 try
                 {
-                    postData = postDatas.Pop();
+                    lock (postDatas) postData = postDatas.Pop();
                 }
 
                 catch (InvalidOperationException)
