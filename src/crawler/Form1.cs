@@ -57,10 +57,10 @@ namespace crawler
         private void crawlButton_Click(object sender, EventArgs e)
         {
             string uri = pageUri.Text;
-            if (uri != String.Empty)
+            Uri page;
+            // Only an absolute http or https address starts a crawl, as only those are fetched.
+            if (Uri.TryCreate(uri, UriKind.Absolute, out page) && (page.Scheme == Uri.UriSchemeHttp || page.Scheme == Uri.UriSchemeHttps))
             {
-                // Text that is not an absolute URI makes this constructor throw.
-                Uri page = new Uri(uri);
                 Page p = new Page();
                 p.Uri = page;
                 // Stored in Uri string form so later duplicate checks match the seed.
@@ -117,13 +117,16 @@ namespace crawler
                     ));
                 }
             }
+            // A new crawl adds fresh handles at the indexes its workers use.
+            Form1.ewh.Clear();
         }
 
         private void resetButton_Click(object sender, EventArgs e)
         {
             crawlButton.Enabled = true;
             stopButton.Enabled = false;
-            for (int i = 0; i < Form1.threadsCount; ++i)
+            // No handles are held before a crawl starts or after Stop.
+            for (int i = 0; i < Form1.ewh.Count; ++i)
             {
                 EventWaitHandle ewhHandle = Form1.ewh[i];
                 ewhHandle.Reset();
@@ -184,7 +187,7 @@ namespace crawler
                             {
                                 string[] row = { "Wysłanie zapytania", currentPage, request.UserAgent };
                                 requestsGrid.Rows.Add(row);
-                                visitedGrid.Update();
+                                requestsGrid.Update();
                             }
                             ));
                     }
@@ -222,7 +225,11 @@ namespace crawler
                                     continue;
                                 }
 
-                                Uri uri = new Uri(url, UriKind.RelativeOrAbsolute);
+                                Uri uri;
+                                if (!Uri.TryCreate(url, UriKind.RelativeOrAbsolute, out uri))
+                                {
+                                    continue;
+                                }
                                 if (!uri.IsAbsoluteUri)
                                 {
                                     Uri baseUri = new Uri(currentPage);
@@ -259,7 +266,10 @@ namespace crawler
 
                 // After each page the visited, frontier and totals grids are rebuilt from scratch
                 // on the UI thread.
+                // Workers add to visited and frontier under their locks, which are held here too, so
+                // that the UI thread does not list them while they change.
                 lock (visitedGrid)
+                lock (Form1.visited)
                 {
                     if (visitedGrid.InvokeRequired)
                         visitedGrid.Invoke((Action)(() =>
@@ -278,6 +288,7 @@ namespace crawler
                 }
 
                 lock (frontierGrid)
+                lock (Form1.frontier)
                 {
                     if (frontierGrid.InvokeRequired)
                         frontierGrid.Invoke((Action)(() =>
@@ -315,7 +326,7 @@ namespace crawler
                 }
 
                 // Signals this thread's handle after each page; Set on a handle closed by Stop
-                // throws, which the catch absorbs.
+                // throws, which ends this thread.
                 try
                 {
                     EventWaitHandle ewhHandle = Form1.ewh[i];
@@ -323,7 +334,7 @@ namespace crawler
                 }
                 catch (Exception ex)
                 {
-
+                    break;
                 }
             }
         }

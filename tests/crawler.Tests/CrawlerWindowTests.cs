@@ -34,6 +34,14 @@ namespace crawler.Tests
             return root;
         }
 
+        /// <summary>
+        /// Each test starts as a user would after an earlier crawl: Stop, where it is enabled, enables Crawl.
+        /// </summary>
+        public CrawlerWindowTests()
+        {
+            Click("stopButton");
+        }
+
         static Form1 StartProgram()
         {
             MethodInfo main = typeof(Form1).Assembly.GetType("crawler.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
@@ -78,7 +86,6 @@ namespace crawler.Tests
         {
             Form1.frontier.Clear();
             Form1.visited.Clear();
-            Form1.ewh.Clear();
             form.Invoke((Action)(() => Find<DataGridView>("resultsGrid").Rows.Clear()));
             Click("crawlButton", site);
             for (int wait = 0; wait < 300 && !Rows("resultsGrid").Select(r => r[1]).SequenceEqual(new[] { "4", "0" }); ++wait)
@@ -97,9 +104,13 @@ namespace crawler.Tests
         {
             int threads = Rows("threadsGrid").Length;
             int requests = Rows("requestsGrid").Length;
-            Click("crawlButton", "");
-            Assert.Empty(NewThreadLines(threads));
-            Assert.True(Find<Button>("crawlButton").Enabled);
+            // An empty box, an address without its scheme and a file address start no crawl.
+            foreach (string address in new[] { "", site.Substring("http://".Length), "file:///etc/hostname" })
+            {
+                Click("crawlButton", address);
+                Assert.Empty(NewThreadLines(threads));
+                Assert.True(Find<Button>("crawlButton").Enabled);
+            }
 
             CrawlSite();
 
@@ -114,11 +125,10 @@ namespace crawler.Tests
         }
 
         /// <summary>
-        /// Presses the button after a crawl, and checks that it logs one line a worker and enables Crawl.
+        /// Presses the button, and checks that it logs one line a worker and enables Crawl.
         /// </summary>
-        static void PressAfterCrawl(string button, string logged)
+        static void Press(string button, string logged)
         {
-            CrawlSite();
             int threads = Rows("threadsGrid").Length;
             Click(button);
             Assert.Equal(Enumerable.Range(0, 10).Select(i => logged + " " + i + " wątek."), NewThreadLines(threads));
@@ -126,15 +136,39 @@ namespace crawler.Tests
         }
 
         [Fact]
-        public void StopLogsEachWorkerAndEnablesCrawl()
+        public void StopEndsTheCrawlAndCrawlStartsAgain()
         {
-            PressAfterCrawl("stopButton", "Zatrzymano");
+            string endless = Programs.LocalAddress();
+            int served = 0;
+            Programs.Serve(endless, path => "<a href=\"" + Interlocked.Increment(ref served) + ".html\">next</a>");
+            Form1.frontier.Clear();
+            Form1.visited.Clear();
+            Click("crawlButton", endless);
+            for (int wait = 0; wait < 100 && Form1.visited.Count < 3; ++wait)
+            {
+                Thread.Sleep(50);
+            }
+            Press("stopButton", "Zatrzymano");
+            Thread.Sleep(2000);
+            int visited = Form1.visited.Count;
+            Thread.Sleep(2000);
+            Assert.True(visited >= 3);
+            Assert.Equal(visited, Form1.visited.Count);
+
+            CrawlSite();
+            Assert.Equal(new[] { "4", "0" }, Rows("resultsGrid").Select(r => r[1]));
         }
 
         [Fact]
         public void ResetLogsEachWorkerAndEnablesCrawl()
         {
-            PressAfterCrawl("resetButton", "Zresetowano");
+            Form1.ewh.Clear();
+            int threads = Rows("threadsGrid").Length;
+            Click("resetButton");
+            Assert.Empty(NewThreadLines(threads));
+
+            CrawlSite();
+            Press("resetButton", "Zresetowano");
         }
     }
 }
