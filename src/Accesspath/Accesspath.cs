@@ -68,8 +68,7 @@ namespace Crawler
                 {
                     GetMetadata.Instance.Get(Thread.CurrentThread.ManagedThreadId);
                     Thread.Sleep(x);
-                    // Counts parser threads that have finished; the watcher treats the first one
-                    // as the end of parsing.
+                    // Counts parser threads that have finished; the watcher waits for all of them.
                     Interlocked.Increment(ref parserbool);
                 });
                 increase++;
@@ -82,7 +81,7 @@ namespace Crawler
                         // finished.
                         System.Threading.Thread.Sleep(1000);
                         //當parser=true時代表GET 結束
-                        if (parserbool > 0 && !parser)
+                        if (parserbool == parserThreadnum && !parser)
                         {
                             metaDatatime = time.Elapsed;
                             System.Console.WriteLine("======MetaData Parser 結束======");
@@ -118,29 +117,35 @@ namespace Crawler
 
             try
             {
-                // Files in one folder are checked in parallel; any exception stops that folder's
-                // files but its subfolders are still walked.
+                // Files in one folder are checked in parallel; a file that cannot be read is skipped, and
+                // a folder that cannot be listed still has its subfolders walked.
                 Parallel.ForEach(System.IO.Directory.GetFiles(path), (f, loopstatus) =>
                 {
-                    FileInfo fileinfos = new FileInfo(f);
-
-                    // Extensions from GetExtension include the leading dot, so SkipFile entries
-                    // have to match that form, e.g. ".tmp".
-                    if (skipfile.Contains(System.IO.Path.GetExtension(f)))
+                    try
                     {
-                        Console.WriteLine("PASS:" + f);
-                    }
-                    else if (fileinfos.Attributes.ToString().IndexOf("Hidden") == -1)
-                    {
-                        SHA1 enc = new SHA1CryptoServiceProvider();
+                        FileInfo fileinfos = new FileInfo(f);
 
-                        using (var stream = IO.File.OpenRead(f))
+                        // Extensions from GetExtension include the leading dot, so SkipFile entries
+                        // have to match that form, e.g. ".tmp".
+                        if (skipfile.Contains(System.IO.Path.GetExtension(f)))
                         {
-                            // The hash is computed but never used, so each file is read in full
-                            // once more.
-                            string hash1 = Convert.ToBase64String(enc.ComputeHash(stream));
+                            Console.WriteLine("PASS:" + f);
                         }
-                        lock (GetMetadata.files) GetMetadata.files.Push(f);
+                        else if (fileinfos.Attributes.ToString().IndexOf("Hidden") == -1)
+                        {
+                            using (SHA1 enc = new SHA1CryptoServiceProvider())
+                            using (var stream = IO.File.OpenRead(f))
+                            {
+                                // The hash is computed but never used, so each file is read in full
+                                // once more.
+                                string hash1 = Convert.ToBase64String(enc.ComputeHash(stream));
+                            }
+                            lock (GetMetadata.files) GetMetadata.files.Push(f);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Console.WriteLine(ex.Message);
                     }
                 });
             }
@@ -150,16 +155,23 @@ namespace Crawler
             }
 
 
-            // The recursion has no depth limit and a failure to list subfolders here is not
-            // caught.
-            foreach (string d in Directory.GetDirectories(path))
+            // The recursion has no depth limit; a folder whose subfolders cannot be listed is left,
+            // and the walk goes on with the rest of the tree.
+            try
             {
-                FileInfo fileinfo = new FileInfo(d);
-                if (fileinfo.Attributes.ToString().IndexOf("Hidden") == -1)
+                foreach (string d in Directory.GetDirectories(path))
                 {
-                    DirSearch(d);
-                }
+                    FileInfo fileinfo = new FileInfo(d);
+                    if (fileinfo.Attributes.ToString().IndexOf("Hidden") == -1)
+                    {
+                        DirSearch(d);
+                    }
                
+                }
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
             }
 
         }

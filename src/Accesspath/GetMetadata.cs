@@ -70,7 +70,15 @@ namespace Crawler
                     lock (GetMetadata.files) file = GetMetadata.files.Pop();
 
                     java.io.File file1 = new java.io.File(file);
-                    parse.parse(new java.io.BufferedInputStream(new java.io.FileInputStream(file1)), handler, metadata, context);
+                    java.io.InputStream stream = new java.io.BufferedInputStream(new java.io.FileInputStream(file1));
+                    try
+                    {
+                        parse.parse(stream, handler, metadata, context);
+                    }
+                    finally
+                    {
+                        stream.close();
+                    }
                 }
                 //堆疊為空
                 catch (InvalidOperationException)
@@ -129,9 +137,8 @@ namespace Crawler
             {
                 using (StringContent httpContent = new StringContent(postContent, Encoding.UTF8, "application/json"))
                 {
-                    // The returned task is not awaited, so send failures do not reach this catch
-                    // and the content may be disposed before sending.
-                    httpClient.PostAsync(solrConnection, httpContent);
+                    // Waits for the answer, so a failed send or a rejected post reaches the catch.
+                    httpClient.PostAsync(solrConnection, httpContent).GetAwaiter().GetResult().EnsureSuccessStatusCode();
                 }
                     
             }

@@ -15,7 +15,7 @@ namespace Crawler
             PostError
         }
         //Record是 解析器的錯誤輸出
-        public static void Record(string filepath, Exception ex, Status status)
+        public static void Record(string filepath, Exception ex, Status status, int retries = 3)
         {
             Console.WriteLine("錯誤印出:" + filepath);
             Console.WriteLine(ex.Message);
@@ -49,15 +49,18 @@ namespace Crawler
             }
             catch
             {
-                // Any write failure calls this method again before sleeping, with no retry limit,
-                // so a failure that persists recurses until the stack overflows.
-                Record(filepath, ex, status);
-                Thread.Sleep(500);
+                // A write failure is tried again half a second later, a few times at most, so a
+                // failure that persists does not recurse until the stack overflows.
+                if (retries > 0)
+                {
+                    Thread.Sleep(500);
+                    Record(filepath, ex, status, retries - 1);
+                }
             }
         }
 
         //Record_2是POST的錯誤輸出
-        public static void Record_2(string filepath, Exception ex, Status status)
+        public static void Record_2(string filepath, Exception ex, Status status, int retries = 3)
         {
             Console.WriteLine("錯誤印出_2:" + filepath);
             Console.WriteLine(ex.Message);
@@ -89,9 +92,12 @@ namespace Crawler
             }
             catch
             {
-                // Retries the same way as Record, without a retry limit.
-                Record_2(filepath, ex, status);
-                Thread.Sleep(500);
+                // Retries the same way as Record.
+                if (retries > 0)
+                {
+                    Thread.Sleep(500);
+                    Record_2(filepath, ex, status, retries - 1);
+                }
             }
         }
 

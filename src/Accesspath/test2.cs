@@ -56,13 +56,12 @@ namespace Crawler
                 try
                 {
                     using (StringContent httpContent = new StringContent(postContent, Encoding.UTF8, "application/json"))
+                    // A new client is made for every record, and disposed once it is sent.
+                    using (HttpClient httpClient = new HttpClient())
                     {
-                        // A new client is made for every record and never disposed.
-                        HttpClient httpClient = new HttpClient();
                         Console.WriteLine("File : "+postData["id"]+ " SEND");
-                        // Not awaited; only the SleepTime pause spaces out sends, and send errors
-                        // do not reach the catch below.
-                        httpClient.PostAsync(SolrConnection, httpContent);
+                        // Waits for the answer, so a failed send or a rejected post reaches the catch below.
+                        httpClient.PostAsync(SolrConnection, httpContent).GetAwaiter().GetResult().EnsureSuccessStatusCode();
                         Thread.Sleep(SleepTime);
                     }
                 }

@@ -26,6 +26,11 @@ namespace java.io
     public abstract class InputStream
     {
         internal Stream stream;
+
+        public void close()
+        {
+            stream.Dispose();
+        }
     }
 
     public class FileInputStream : InputStream

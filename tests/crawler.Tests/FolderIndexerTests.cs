@@ -35,7 +35,7 @@ namespace crawler.Tests
             return path;
         }
 
-        Process StartIndexer(string solrConnection)
+        Process StartIndexer(string solrConnection, string user = null)
         {
             foreach (string file in Directory.GetFiles(Programs.bin))
             {
@@ -45,7 +45,7 @@ namespace crawler.Tests
             config.Descendants("add").Single(a => (string)a.Attribute("key") == "PowerboxPath").SetAttributeValue("value", box);
             config.Descendants("add").Single(a => (string)a.Attribute("key") == "SolrConnection").SetAttributeValue("value", solrConnection);
             config.Save(Path.Combine(work, "Accesspath.exe.config"));
-            return Programs.Start(work, "mono", "Accesspath.exe");
+            return user == null ? Programs.Start(work, "mono", "Accesspath.exe") : Programs.Start(work, "runuser", "-u " + user + " -- mono Accesspath.exe");
         }
 
         [Fact]
@@ -86,7 +86,8 @@ namespace crawler.Tests
         {
             string kept = Write("kept.txt", "kept");
             string gone = Write("gone.txt", "gone");
-            Process indexer = StartIndexer("solr/update");
+            // Nothing listens at this address, so each post fails.
+            Process indexer = StartIndexer(Programs.LocalAddress() + "solr/update");
             // The walk ends, printing a line of = signs, while the parser threads still wait their three seconds.
             while (!indexer.StandardOutput.ReadLine().StartsWith("======"))
             {
@@ -97,6 +98,22 @@ namespace crawler.Tests
             string[] errors = File.ReadAllLines(Path.Combine(work, "test.txt"));
             Assert.Contains(errors, e => e.StartsWith("ParserError," + gone + ":System.IO.FileNotFoundException"));
             Assert.Contains(errors, e => e.StartsWith("PostError," + kept + ":"));
+        }
+
+        [Fact]
+        public void UnreadableEntriesAndAnUnwritableLogDoNotStopTheRun()
+        {
+            string[] readable = Enumerable.Range(0, 8).Select(i => Write("t" + i + ".txt", "top"))
+                .Concat(Enumerable.Range(0, 4).Select(i => Write(Path.Combine("s" + i, "f.txt"), "inner"))).ToArray();
+            Write(Path.Combine("locked", "x.txt"), "x");
+            Write("locked.txt", "locked");
+            Programs.Finish(Programs.Start(box, "chmod", "000 locked locked.txt"));
+            // Root reads every file, so the indexer runs as nobody, who can read neither locked entry nor write test.txt.
+            string printed = Programs.Finish(StartIndexer(Programs.LocalAddress() + "solr/update", "nobody"));
+
+            Assert.All(readable, f => Assert.Contains("File : " + f + " SEND", printed));
+            Assert.DoesNotContain("locked.txt SEND", printed);
+            Assert.Contains("POST TIME", printed);
         }
     }
 }
