@@ -17,10 +17,10 @@ namespace Crawler
 {
     public class Accesspath
     {
-        public static bool search = false;
-        public static bool parser = false;
-        public static int parserbool = 0;
-        public static int postbool = 0;
+        public static bool searchEnded = false;
+        public static bool parseEnded = false;
+        public static int endedParserCount = 0;
+        public static int endedPostCount = 0;
         static List<string> skipfile;
         /// <summary>
         /// Starts the folder walk, a set number of post and parser workers, and one status watcher,
@@ -40,7 +40,7 @@ namespace Crawler
             TimeSpan pathtime = new TimeSpan();
             TimeSpan metaDatatime = new TimeSpan();
             time.Start();
-            // When the walk ends, search is set to true and the path time is saved.
+            // When the walk ends, searchEnded is set to true and the path time is saved.
             var task = new Task[]
             {
                 //Task task是  路徑搜尋工作,完成路徑搜尋後告知
@@ -48,7 +48,7 @@ namespace Crawler
                  {
                      pathtime = time.Elapsed;
                      Console.WriteLine("======路徑結束======");
-                     search = true;
+                     searchEnded = true;
                  })
             };
             //執行緒列表   開啟兩種執行緒
@@ -58,7 +58,7 @@ namespace Crawler
             int increase = 0;
             for (int i = 0; i < postThreadnum; i++)
             {
-                actions[increase] = test2.PostData;
+                actions[increase] = PostThread.PostData;
                 increase++;
             }
             // x starts at 3 and grows by 5 per thread, so the sleeps are 3, 8, 13 ms and so on.
@@ -69,7 +69,7 @@ namespace Crawler
                     GetMetadata.Instance.Get(Thread.CurrentThread.ManagedThreadId);
                     Thread.Sleep(x);
                     // Counts parser threads that have finished; the watcher waits for all of them.
-                    Interlocked.Increment(ref parserbool);
+                    Interlocked.Increment(ref endedParserCount);
                 });
                 increase++;
             }
@@ -80,17 +80,17 @@ namespace Crawler
                         // Checks once a second; the loop ends only when every post thread has
                         // finished.
                         System.Threading.Thread.Sleep(1000);
-                        //當parser=true時代表GET 結束
-                        if (parserbool == parserThreadnum && !parser)
+                        //當parseEnded=true時代表GET 結束
+                        if (endedParserCount == parserThreadnum && !parseEnded)
                         {
                             metaDatatime = time.Elapsed;
                             System.Console.WriteLine("======MetaData Parser 結束======");
-                            parser = true;
+                            parseEnded = true;
                         }
                        
-                        // Each post thread adds one to postbool just before it returns, so this
+                        // Each post thread adds one to endedPostCount just before it returns, so this
                         // equals postThreadnum only after all have stopped.
-                        if (postbool == postThreadnum)
+                        if (endedPostCount == postThreadnum)
                         {
                             time.Stop();
                             System.Console.WriteLine(pathtime + ", PATHTIME ");

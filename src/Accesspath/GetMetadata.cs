@@ -123,7 +123,7 @@ namespace Crawler
                 }
               
                 // The post threads send the record.
-                lock (test2.postDatas) test2.postDatas.Push(postData);
+                lock (PostThread.postDatas) PostThread.postDatas.Push(postData);
             }
 
             Console.WriteLine(threadname.ToString() + ",TOTAL TIME :" + sw.Elapsed.ToString());

@@ -59,8 +59,8 @@ namespace Crawler
             }
         }
 
-        //Record_2是POST的錯誤輸出
-        public static void Record_2(string filepath, Exception ex, Status status, int retries = 3)
+        //RecordPostError是POST的錯誤輸出
+        public static void RecordPostError(string filepath, Exception ex, Status status, int retries = 3)
         {
             Console.WriteLine("錯誤印出_2:" + filepath);
             Console.WriteLine(ex.Message);
@@ -96,7 +96,7 @@ namespace Crawler
                 if (retries > 0)
                 {
                     Thread.Sleep(500);
-                    Record_2(filepath, ex, status, retries - 1);
+                    RecordPostError(filepath, ex, status, retries - 1);
                 }
             }
         }

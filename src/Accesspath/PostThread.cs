@@ -7,7 +7,7 @@ using System.Threading;
 
 namespace Crawler
 {
-    public class test2
+    public class PostThread
     {
         /// <summary>
         /// Shared static stack of records to post; Stack is not synchronized, so each Push and Pop holds its lock.
@@ -34,16 +34,16 @@ namespace Crawler
                 catch (InvalidOperationException)
                 {
                    
-                    // An empty stack ends this thread only once parser is true; until then it
+                    // An empty stack ends this thread only once parseEnded is true; until then it
                     // waits and tries again.
-                    if (Accesspath.parser)
+                    if (Accesspath.parseEnded)
                     {
-                        Interlocked.Increment(ref Accesspath.postbool);
+                        Interlocked.Increment(ref Accesspath.endedPostCount);
                         return; 
                     }
                     else
                     {
-                        Console.WriteLine("Parser 是否結束 : " + Accesspath.parser.ToString() + ",post 結束數量" + Accesspath.postbool + ",pasrser 結束數量" + Accesspath.parserbool);
+                        Console.WriteLine("Parser 是否結束 : " + Accesspath.parseEnded.ToString() + ",post 結束數量" + Accesspath.endedPostCount + ",pasrser 結束數量" + Accesspath.endedParserCount);
                         Console.WriteLine("POST 堆疊為空 等待1秒");
                         // The wait is 1.5 seconds, longer than the one second the message says.
                         Thread.Sleep(1500);
@@ -72,14 +72,14 @@ namespace Crawler
                     {
                         // Indexing by "id" throws KeyNotFoundException when the key is absent,
                         // which sends control to the inner catch.
-                        RecordError.Record_2(postData["id"], ex, RecordError.Status.PostError);
+                        RecordError.RecordPostError(postData["id"], ex, RecordError.Status.PostError);
                         Console.WriteLine("Error : " + postData["id"] + " " + ex);
                         
                         
                     }
                     catch
                     {
-                        RecordError.Record_2("缺少路徑", ex, RecordError.Status.PostError);
+                        RecordError.RecordPostError("缺少路徑", ex, RecordError.Status.PostError);
                         Console.WriteLine("缺少路徑" + ex);
                         
                     }
