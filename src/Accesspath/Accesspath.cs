@@ -5,14 +5,8 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
 using System.IO;
-using Crawler;
 using System.Security.Cryptography;
 using System.Threading;
-using IO = System.IO;
-using org.apache.tika.parser;
-using org.apache.tika.metadata;
-using org.apache.tika.sax;
-using org.xml.sax;
 namespace Crawler
 {
     public class Accesspath
@@ -134,11 +128,11 @@ namespace Crawler
                         else if (fileinfos.Attributes.ToString().IndexOf("Hidden") == -1)
                         {
                             using (SHA1 enc = new SHA1CryptoServiceProvider())
-                            using (var stream = IO.File.OpenRead(f))
+                            using (var stream = File.OpenRead(f))
                             {
                                 // The hash is computed but never used, so each file is read in full
                                 // once more.
-                                string hash1 = Convert.ToBase64String(enc.ComputeHash(stream));
+                                enc.ComputeHash(stream);
                             }
                             lock (GetMetadata.files) GetMetadata.files.Push(f);
                         }

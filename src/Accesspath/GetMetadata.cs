@@ -9,9 +9,7 @@ using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
-using IO = System.IO;
 using System.Configuration;
-using Dotnet = System.String;
 
 namespace Crawler
 {
@@ -117,9 +115,9 @@ namespace Crawler
                 {
                     // Removes every whitespace character, so words run together; text of 65535
                     // characters or more after this is left out.
-                    var aa = Regex.Replace(handler.toString(), @"\s", "");
-                    if (aa.Length < 65535)
-                        postData.Add("content", aa);
+                    var content = Regex.Replace(handler.toString(), @"\s", "");
+                    if (content.Length < 65535)
+                        postData.Add("content", content);
                 }
               
                 // The post threads send the record.
