@@ -20,7 +20,7 @@ namespace crawler
             this.threadsTab = new System.Windows.Forms.TabPage();
             this.threadsGrid = new System.Windows.Forms.DataGridView();
             this.threadsTypeColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.uriTypeColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.threadsUriColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.requestsTab = new System.Windows.Forms.TabPage();
             this.requestsGrid = new System.Windows.Forms.DataGridView();
             this.resultsTab = new System.Windows.Forms.TabPage();
@@ -99,7 +99,7 @@ namespace crawler
             this.threadsGrid.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.threadsGrid.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.threadsTypeColumn,
-            this.uriTypeColumn});
+            this.threadsUriColumn});
             this.threadsGrid.Location = new System.Drawing.Point(8, 6);
             this.threadsGrid.Name = "threadsGrid";
             this.threadsGrid.Size = new System.Drawing.Size(468, 426);
@@ -110,11 +110,11 @@ namespace crawler
             this.threadsTypeColumn.HeaderText = "Type";
             this.threadsTypeColumn.Name = "threadsTypeColumn";
             // 
-            // uriTypeColumn
+            // threadsUriColumn
             // 
-            this.uriTypeColumn.HeaderText = "Uri";
-            this.uriTypeColumn.Name = "uriTypeColumn";
-            this.uriTypeColumn.Width = 200;
+            this.threadsUriColumn.HeaderText = "Uri";
+            this.threadsUriColumn.Name = "threadsUriColumn";
+            this.threadsUriColumn.Width = 200;
             // 
             // requestsTab
             // 
@@ -336,7 +336,7 @@ namespace crawler
         private System.Windows.Forms.TabPage resultsTab;
         private System.Windows.Forms.Button resetButton;
         private System.Windows.Forms.DataGridViewTextBoxColumn threadsTypeColumn;
-        private System.Windows.Forms.DataGridViewTextBoxColumn uriTypeColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn threadsUriColumn;
         private System.Windows.Forms.DataGridView resultsGrid;
         private System.Windows.Forms.DataGridViewTextBoxColumn resultsTypeColumn;
         private System.Windows.Forms.DataGridViewTextBoxColumn resultsInfoColumn;

@@ -158,8 +158,6 @@ namespace crawler
                 throw new Exception();
             }
 
-            String threadId = Thread.CurrentThread.ManagedThreadId.ToString();
-
             while (Form1.frontier.Count > 0)
             {
                 lock (Form1.frontier)
@@ -207,7 +205,6 @@ namespace crawler
 
                             HtmlAgilityPack.HtmlDocument doc = new HtmlAgilityPack.HtmlDocument();
                             doc.Load(response.GetResponseStream());
-                            HtmlNodeCollection metaNodes = doc.DocumentNode.SelectNodes("//meta");
                             HtmlNodeCollection nodes = doc.DocumentNode.SelectNodes("//a[@href]");
 
                             foreach (HtmlNode node in nodes)
@@ -313,13 +310,11 @@ namespace crawler
                         {
                             resultsGrid.Rows.Clear();
 
-                            // These locals hide the static fields of the same name, so the counts
-                            // are read through Form1.
-                            string[] visited = { "Ilość odwiedzonych", Form1.visited.Count.ToString() };
-                            string[] frontier = { "Rozmiar frontier'u", Form1.frontier.Count.ToString() };
+                            string[] visitedRow = { "Ilość odwiedzonych", Form1.visited.Count.ToString() };
+                            string[] frontierRow = { "Rozmiar frontier'u", Form1.frontier.Count.ToString() };
 
-                            resultsGrid.Rows.Add(visited);
-                            resultsGrid.Rows.Add(frontier);
+                            resultsGrid.Rows.Add(visitedRow);
+                            resultsGrid.Rows.Add(frontierRow);
                             resultsGrid.Update();
                         }
                         ));
